@@ -82,9 +82,8 @@ namespace LethalCompanyMod
             if (e.type == EventType.MouseDown && hit.Contains(e.mousePosition))
             {
                 // The label is the drag ID, so sliders drawn at the same time need distinct
-                // labels. Using the event stops other controls from reacting to the press.
+                // labels. The press is used below, which stops other controls from reacting to it.
                 _activeSlider = label;
-                e.Use();
             }
             // Once grabbed, the slider keeps following drags outside its hit area until MouseUp.
             if (_activeSlider == label)
